@@ -55,8 +55,7 @@ namespace LinksFromOnline
         public string Url(string html, string cdn)
         {
 
-            // The greedy group runs to the last quote on the line, not the first after "file:".
-            var regex = new System.Text.RegularExpressions.Regex("file:\"(.*)\"");
+            var regex = new System.Text.RegularExpressions.Regex("file:\"(.*?)\"");
             var m = regex.Match(RequestUrlOnlyTv(html, cdn));
             return m.Groups[1].Value;
         }
