@@ -21,10 +21,10 @@ namespace LinksFromOnline
             try
             {
                 var pageHtml = webClient.DownloadString("http://cdnpotok.com/" + cdn + ".php");
-                webClient.Dispose();
                 return pageHtml;
             }
             catch (WebException ex) { return ex.Message; }
+            finally { webClient.Dispose(); }
         }
 
         public string RequestNamesOnlyTv(string uri)
