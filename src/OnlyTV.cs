@@ -20,8 +20,7 @@ namespace LinksFromOnline
             webClient.Headers.Add("Referer", "http://only-tv.org/" + html + ".html");
             try
             {
-                var pageHtml = webClient.DownloadString("http://cdnpotok.com/" + cdn + ".php");
-                return pageHtml;
+                return webClient.DownloadString("http://cdnpotok.com/" + cdn + ".php");
             }
             catch (WebException ex) { return ex.Message; }
             finally { webClient.Dispose(); }
