@@ -16,7 +16,7 @@ namespace LinksFromOnline
         {
             // The Referer names the channel's page on the site, since the player page is requested
             // on its behalf.
-            var webClient = new WebClient(); webClient.Encoding = System.Text.Encoding.UTF8;
+            var webClient = new WebClient(); webClient.Encoding = Encoding.UTF8;
             webClient.Headers.Add("Referer", "http://only-tv.org/" + html + ".html");
             try
             {
@@ -54,7 +54,7 @@ namespace LinksFromOnline
         public string Url(string html, string cdn)
         {
 
-            var regex = new System.Text.RegularExpressions.Regex("file:\"(.*?)\"");
+            var regex = new Regex("file:\"(.*?)\"");
             var m = regex.Match(RequestUrlOnlyTv(html, cdn));
             return m.Groups[1].Value;
         }
